@@ -4,6 +4,8 @@ using UnityEngine;
 public partial class CloseWindow : MonoBehaviour
 {
 
+	public GameObject window;
+
 	public CloseWindow()
 	{
 	}

@@ -4,6 +4,8 @@ using UnityEngine;
 public partial class OpenWindow : MonoBehaviour
 {
 
+	public GameObject window;
+
 	public OpenWindow()
 	{
 	}

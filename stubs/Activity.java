@@ -1,0 +1,7 @@
+// Stand-in for Android's Activity.
+package android.app;
+
+public class Activity {
+    protected void onCreate(android.os.Bundle savedInstanceState) {
+    }
+}
