@@ -1,5 +1,6 @@
 // Stand-in for the mobile ads service: no ad is fetched or shown; each load succeeds and the events are raised.
 using UnityEngine;
+#pragma warning disable CS0067 // events that only a real service raises
 
 namespace GoogleMobileAds.Api
 {
