@@ -52,7 +52,7 @@ public static class Host
 		AndroidJavaClass.jvm = null;
 	}
 
-	static void Send(string message) => GameObject.all.ToList().ForEach(g => g.SendMessage(message));
+	static void Send(string message) => GameObject.all.ForEach(g => g.SendMessage(message));
 
 	// The scene that the scripts are wired into. Art and sound are placeholders with a name.
 	static void Build()
