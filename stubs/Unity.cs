@@ -82,8 +82,8 @@ namespace UnityEngine
 	{
 		public float length;
 		public WrapMode wrapMode;
-		internal float? started;
-		internal bool playing => started != null && (wrapMode == WrapMode.Loop || Time.time < started + length);
+		internal float? started, fadeEnd;
+		internal bool playing => started != null && (fadeEnd == null || Time.time < fadeEnd) && (wrapMode == WrapMode.Loop || Time.time < started + length);
 	}
 
 	public class Animation : Component
@@ -93,11 +93,13 @@ namespace UnityEngine
 		public AnimationState GetClip(string name) => clips[name];
 		public bool isPlaying => clips.Values.Any(c => c.playing);
 		public bool IsPlaying(string name) => clips[name].playing;
-		public void Stop() { foreach (var c in clips.Values) c.started = null; }
+		public void Stop() { foreach (var c in clips.Values) c.started = c.fadeEnd = null; }
+		// The other clips fade out over 0.3 s and report playing until then.
 		public void CrossFade(string animation)
 		{
-			Stop();
+			foreach (var c in clips.Values) c.fadeEnd ??= Time.time + 0.3f;
 			clips[animation].started = Time.time;
+			clips[animation].fadeEnd = null;
 			Debug.Log(gameObject.name + " plays " + animation);
 		}
 		public void PlayQueued(string animation, QueueMode queue) => CrossFade(animation);

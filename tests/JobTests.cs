@@ -51,6 +51,7 @@ public class JobTests
 		var speaker = Path.GetTempFileName();
 		var output = Run("wait 5.5\nescape", microphone: Microphone("TTTTT....."), speaker: speaker);
 		Assert.Equal(1, Count(output, "Avatar plays Talking"));
+		Assert.Equal(1, Count(output, "CallStatic startListening"));
 		Assert.Matches("Avatar plays Talking\n(Avatar plays Idle\n)+CallStatic startListening\n", output);
 		Assert.Equal(Chunks("TTTTT"), File.ReadAllBytes(speaker));
 	}
@@ -58,7 +59,7 @@ public class JobTests
 	[Fact]
 	public void TouchPlaysItsGestureUnlessItRuns()
 	{
-		var output = Run("touch 150 50\ntouch 50 150\ntouch 125 250\ntouch 150 150\ntouch 250 150\ntouch 175 250\ntouch 175 250\nwait 2.5\nescape");
+		var output = Run("touch 150 50\ntouch 50 150\ntouch 125 250\ntouch 150 150\nwait 0.3\ntouch 250 150\ntouch 175 250\ntouch 175 250\nwait 2.5\nescape");
 		var played = output.Split('\n').Where(l => l.StartsWith("Avatar plays ")).Select(l => l[13..]);
 		Assert.Equal(new[] { "Idle", "Pant", "ComeOn", "Hey", "Happy", "ComeOn", "Hey", "Idle" }, played);
 		Assert.Contains("Avatar plays Pant\nsound Pant\n", output);

@@ -43,7 +43,7 @@ public class AvatarManager : MonoBehaviour {
 		isPlaying = audioRecorderActivityJavaClass.CallStatic<bool>("isAppPlaying");
 		if(isPlaying)
 		{
-			if(avatar.animation.IsPlaying("Idle"))
+			if(avatar.animation.IsPlaying("Idle") && !avatar.animation.IsPlaying("Talking"))
 			{
 				StartCoroutine(PlayTalkAnim());
 			}
