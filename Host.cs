@@ -1,4 +1,4 @@
-// The start: plays the host engine's part. Builds the scene, sends Start, then runs frames in real time
+// Plays the host engine's part: builds the scene, sends Start, then runs frames in real time
 // while taking typed lines: "touch X Y", "click NAME", "escape", "wait SECONDS". Sends OnDestroy on quit.
 using System.Collections.Concurrent;
 using System.Drawing;

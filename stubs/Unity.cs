@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: what the scripts call, and what the start needs to host them. Nothing is drawn or heard; it is logged.
+// Stand-in for the Unity engine: what the scripts call, and what Host needs to run them. Nothing is drawn or heard; it is logged.
 using System.Collections;
 using System.Diagnostics;
 using System.Drawing;
